@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class CameraTragetFollow : MonoBehaviour
+{
+    public Transform target;//palyer
+    public Vector3 offset;
+    public float smoothspeed = 0.125f;
+    public float rotationDamping = 3.0f;
+    public float distance = 10.0f;
+
+    void FixedUpdate()
+    {
+        Vector3 desiredPostion = target.position + offset;
+        // Moves a fixed fraction per physics step. At 0.125, each FixedUpdate closes 12.5% of the
+        // remaining gap, easing in without ever landing exactly.
+        Vector3 smoothpostion =Vector3.Lerp(transform.position,desiredPostion,smoothspeed);
+        transform.position=smoothpostion;
+        transform.rotation = target.rotation;
+        transform.LookAt(target);
+    }
+}

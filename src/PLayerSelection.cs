@@ -1,0 +1,58 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows the dinosaur saved under "charaerSelect" among this object's children, and the mission
+/// panel for the saved "LevelSelected" index.
+/// </summary>
+public class PLayerSelection : MonoBehaviour
+{
+    public GameObject[] charaterlist;
+    private int index;
+    public GameObject nextbtn;
+    public GameObject[] MissionsP=new GameObject[10];
+   
+    private void Start()
+    {
+        // The saved index must be below the child count, or the lookup below throws.
+        index = PlayerPrefs.GetInt("charaerSelect");
+        charaterlist = new GameObject[transform.childCount];
+        for (int i = 0; i < transform.childCount; i++)
+        {
+            charaterlist[i] = transform.GetChild(i).gameObject;
+        }
+        foreach (GameObject go in charaterlist)
+        {
+            go.SetActive(false);
+        }
+        if (charaterlist[index])
+        {
+            charaterlist[index].SetActive(true);
+        }
+        LevelOPen();
+    }
+
+    private void Update()
+    {
+        // Missions run from 0 to 9, so there is no next level to offer past 9.
+        if (PlayerPrefs.GetInt("LevelSelected") > 9)
+        {
+            nextbtn.SetActive(false);
+        }
+    }
+    private void LevelOPen()
+    {
+       int MZ= PlayerPrefs.GetInt("LevelSelected");
+        for (int i = 0; i < MissionsP.Length; i++)
+        {
+            MissionsP[MZ].SetActive(false);
+        }
+        MissionsP[MZ].SetActive(true);
+    }
+
+    public void NextLevel()
+    {
+        int MZ = PlayerPrefs.GetInt("LevelSelected");
+        MZ = MZ + 1;
+        PlayerPrefs.SetInt("LevelSelected", MZ);
+    }
+}
