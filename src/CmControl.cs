@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class CameraTragetFollow : MonoBehaviour
+public class CmControl : MonoBehaviour
 {
     public Transform target;//palyer
     public Vector3 offset;
