@@ -33,8 +33,8 @@ public class PLayerSelection : MonoBehaviour
 
     private void Update()
     {
-        // Missions run from 0 to 9, so there is no next level to offer past 9.
-        if (PlayerPrefs.GetInt("LevelSelected") > 9)
+        // Missions run from 0 to 9, so there is no next level to offer from 9 on.
+        if (PlayerPrefs.GetInt("LevelSelected") >= 9)
         {
             nextbtn.SetActive(false);
         }
@@ -44,7 +44,7 @@ public class PLayerSelection : MonoBehaviour
        int MZ= PlayerPrefs.GetInt("LevelSelected");
         for (int i = 0; i < MissionsP.Length; i++)
         {
-            MissionsP[MZ].SetActive(false);
+            MissionsP[i].SetActive(false);
         }
         MissionsP[MZ].SetActive(true);
     }

@@ -64,6 +64,7 @@ public class RigidbodyMOv : MonoBehaviour
         {
             min = 45;
         }
+        moveseting.forwardval = min;
          anim = gameObject.GetComponent<Animator>();
         targetRotation = transform.rotation;
         // FixedUpdate uses rg without a check, so this object must have a Rigidbody.
@@ -84,7 +85,6 @@ public class RigidbodyMOv : MonoBehaviour
     /// </summary>
     public void Runfast()
     {
-        // forwardval stays at its serialized value until this or EndRunFast first applies min.
         moveseting.forwardval = min+20;
         Invoke("EndRunFast", 10f);
         sprint = true;

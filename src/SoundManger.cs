@@ -52,7 +52,7 @@ public class SoundManger : MonoBehaviour {
     public void ButtonClickSound() {
         if (PlayerPrefs.GetInt("SoundMain") == 0)
         {
-            audio.PlayOneShot(Sounds[0]);
+            audio.PlayOneShot(Sounds[1]);
         }
     }
 }
