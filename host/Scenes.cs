@@ -102,6 +102,8 @@ static class Scenes
             enemies.Anim[i] = rival.AddComponent<Animator>();
             Box(rival, new Vector3(3, 6, 10)).center = new Vector3(0, 3, 0);
             var run = rival.AddComponent<MoveForward>();
+            // Straight for the Finish, where they stay: the ranking measures to the next checkpoint,
+            // so a rival that ran on past it would fall behind a player who comes later.
             run.target = new[] { finish.transform };
             run.speed = 10;
             run.difference = 1;
