@@ -125,9 +125,13 @@ static class Scenes
         var gameOver = Trigger("Pit", new Vector3(40, 0, 150), new Vector3(30, 10, 260)).AddComponent<GameOVer>();
         var menu = Object("Menu");
         var pause = menu.AddComponent<Pausemenu>();
+        void RestartAndHome(GameObject panel)
+        {
+            Button("Restart", panel, () => pause.OnClickButton("Restart"));
+            Button("Home", panel, () => pause.OnClickButton("Home"));
+        }
         gameOver.gamoverpanel = Object("GameOverPanel");
-        Button("Restart", gameOver.gamoverpanel, () => pause.OnClickButton("Restart"));
-        Button("Home", gameOver.gamoverpanel, () => pause.OnClickButton("Home"));
+        RestartAndHome(gameOver.gamoverpanel);
 
         var counter = Object("Counter").AddComponent<UICounter>();
         counter.cam = introCam;
@@ -150,14 +154,12 @@ static class Scenes
         foreach (var panelText in win.gamwinpanel.GetComponentsInChildren<Text>()) panelText.gameObject.SetActive(false);
         win.test = race;
         win.nextbnt = selection.nextbtn = Button("Next", win.gamwinpanel, selection.NextLevel, () => pause.OnClickButton("Next")).gameObject;
-        Button("Restart", win.gamwinpanel, () => pause.OnClickButton("Restart"));
-        Button("Home", win.gamwinpanel, () => pause.OnClickButton("Home"));
+        RestartAndHome(win.gamwinpanel);
 
         Button("Pause", menu, () => pause.OnClickButton("pause"));
         pause.pauspanel = Object("PausePanel", menu, false);
         Button("Resume", pause.pauspanel, () => pause.OnClickButton("Resume"));
-        Button("Restart", pause.pauspanel, () => pause.OnClickButton("Restart"));
-        Button("Home", pause.pauspanel, () => pause.OnClickButton("Home"));
+        RestartAndHome(pause.pauspanel);
         pause.loaing = Object("Loading", menu, false);
 
         for (int i = 0; i < 10; i++) selection.MissionsP[i] = Text("Mission" + i, null, "Mission " + (i + 1)).gameObject;

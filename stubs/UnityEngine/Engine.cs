@@ -125,14 +125,15 @@ namespace UnityEngine
         // Bodies that are not kinematic and agents move, then triggers that start or stop touching are told.
         static void Physics()
         {
-            foreach (var g in Objects().Where(g => g.activeInHierarchy))
+            var active = Objects().Where(g => g.activeInHierarchy).ToList();
+            foreach (var g in active)
             {
                 var body = g.GetComponent<Rigidbody>();
                 if (body && !body.isKinematic) g.transform.position += body.velocity * Time.deltaTime;
                 var agent = g.GetComponent<NavMeshAgent>();
                 if (agent && agent.enabled) agent.Step();
             }
-            var boxes = Objects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<BoxCollider>()).Where(b => b.enabled).ToList();
+            var boxes = active.SelectMany(g => g.components.OfType<BoxCollider>()).Where(b => b.enabled).ToList();
             var now = new HashSet<(BoxCollider, BoxCollider)>();
             for (int i = 0; i < boxes.Count; i++)
                 for (int j = i + 1; j < boxes.Count; j++)
