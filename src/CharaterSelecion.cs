@@ -23,6 +23,7 @@ public class CharaterSelecion : MonoBehaviour
         charaterlist = new GameObject[transform.childCount];
         PlayerPrefs.SetInt("Bones", 1500);
         posno = PlayerPrefs.GetInt("charaerSelect");
+        index = posno;
         bones = PlayerPrefs.GetInt("Bones");
         for (int i = 0; i < transform.childCount; i++)
         {
@@ -130,7 +131,7 @@ public class CharaterSelecion : MonoBehaviour
 
     public void leftBtn()
     {
-        // posno is hidden too, because Start showed that child while index starts at 0.
+        // posno is hidden too: it is the child that Start showed.
         charaterlist[index].SetActive(false);
         charaterlist[posno].SetActive(false);
         index--;

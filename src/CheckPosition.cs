@@ -61,12 +61,14 @@ public class CheckPosition : MonoBehaviour
         {
             // index must stay below chkpoint.Length. A smaller distance means further ahead.
             position[i] = Vector3.Distance(chkpoint[index].transform.position, players[i].transform.position);
-            // Labels are reset to slot order before sorting so each name lines up with its
-            // position[] entry.
+            // Labels and their colours are reset to slot order before sorting so each name lines
+            // up with its position[] entry.
             positioning[0].text = "Player";
             positioning[1].text = name1;
             positioning[2].text = name2;
             positioning[3].text = name3;
+            positioning[0].color = Color.blue;
+            positioning[1].color = positioning[2].color = positioning[3].color = Color.white;
         }
         // Swapping whenever position[i] < position[j] over every i, j pair leaves the list
         // ascending, e.g. 30, 10, 20 becomes 10, 20, 30. Names and colours move with each swap,

@@ -81,11 +81,12 @@ public class RigidbodyMOv : MonoBehaviour
     public static bool jumpNot;
     /// <summary>
     /// Sprint speed is base plus 20 for 10 s. For example, character 2 runs at 60, then EndRunFast
-    /// sets 40. Each call schedules its own EndRunFast.
+    /// sets 40. A call during a sprint starts its 10 s again.
     /// </summary>
     public void Runfast()
     {
         moveseting.forwardval = min+20;
+        CancelInvoke("EndRunFast");
         Invoke("EndRunFast", 10f);
         sprint = true;
        

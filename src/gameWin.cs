@@ -77,9 +77,10 @@ public class gameWin : MonoBehaviour
 
     public void LevelPlus()
     {
-        // Progress only advances when replaying the newest unlocked level; winning an older level
-        // leaves JobDone unchanged, e.g. LevelSelected 3 and JobDone 3 makes JobDone 4.
-        if (PlayerPrefs.GetInt("LevelSelected") == PlayerPrefs.GetInt("JobDone"))
+        // Progress only advances when replaying the newest unlocked level, up to the last one, 9;
+        // winning an older level leaves JobDone unchanged, e.g. LevelSelected 3 and JobDone 3 makes
+        // JobDone 4.
+        if (PlayerPrefs.GetInt("LevelSelected") == PlayerPrefs.GetInt("JobDone") && PlayerPrefs.GetInt("JobDone") < 9)
         {
             int i = PlayerPrefs.GetInt("JobDone");
            

@@ -54,6 +54,10 @@ public class MenuTests
         host.Do("click Play");
         Assert.Equal(0, PlayerPrefs.GetInt("Bones"));
         Assert.Equal(2, PlayerPrefs.GetInt("charaerSelect"));
+        // Back in the shop, Play keeps the saved dinosaur that it shows.
+        foreach (var command in new[] { "click Start", "wait 0.1", "click Pause", "click Home", "wait 0.1", "click Play" }) host.Do(command);
+        Assert.Contains("  Dino2\nLeft\nRight\nPlay\n", host.Do("show"));
+        Assert.Equal(2, PlayerPrefs.GetInt("charaerSelect"));
     }
 
     [Fact]

@@ -153,6 +153,14 @@ public class RaceTests
         host.Do("wait 0.1");
         Assert.Equal(1, PlayerPrefs.GetInt("LevelSelected"));
         Assert.EndsWith("Counter\nMission1 \"Mission 2\"", host.Do("show"));
+        // A win at the last level, 9, opens no level past it.
+        host = NewGame("GamePlay");
+        PlayerPrefs.SetInt("LevelSelected", 9);
+        PlayerPrefs.SetInt("JobDone", 9);
+        foreach (var rival in new[] { "Raptor", "Dilo", "Comp" }) Find(rival).GetComponent<MoveForward>().enabled = false;
+        foreach (var command in new[] { "wait 9.1", "down Run", "wait 12" }) host.Do(command);
+        Assert.Contains("WinText", host.Do("show"));
+        Assert.Equal(9, PlayerPrefs.GetInt("JobDone"));
     }
 
     [Fact]

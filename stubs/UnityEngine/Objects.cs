@@ -117,6 +117,8 @@ namespace UnityEngine
         // Runs the method, private ones too, after time seconds of scaled time.
         public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Time.time + time));
 
+        public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
+
         public Coroutine StartCoroutine(string methodName) => Engine.StartCoroutine(this, methodName);
 
         public void StopCoroutine(string methodName)
