@@ -3,7 +3,7 @@ using UnityEngine.AI;
 
 public class BrakZone : MonoBehaviour
 {
-    float orginalspeed;
+    float originalSpeed;
 
     public float targetspeed = 14;
 
@@ -13,7 +13,7 @@ public class BrakZone : MonoBehaviour
         {
             // Saves the speed on entry so exit can restore it. A single field holds only the
             // latest entrant's speed.
-            orginalspeed = col.GetComponent<NavMeshAgent>().speed;
+            originalSpeed = col.GetComponent<NavMeshAgent>().speed;
             col.GetComponent<NavMeshAgent>().speed = targetspeed;
         }
     }
@@ -22,7 +22,7 @@ public class BrakZone : MonoBehaviour
     {
         if (col.CompareTag("Player"))
         {
-            col.GetComponent<NavMeshAgent>().speed = orginalspeed;
+            col.GetComponent<NavMeshAgent>().speed = originalSpeed;
         }
     }
 }

@@ -18,9 +18,9 @@ public class ButtonScriptes : MonoBehaviour
     public static float input;
     public static bool pressing;
 
-    public static float input1;
-    public static bool pres;
-    public static bool pres1;
+    public static float turnInput;
+    public static bool pressingRight;
+    public static bool pressingLeft;
 
 
 
@@ -28,8 +28,8 @@ public class ButtonScriptes : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // Only pressing is reset on scene start; pres, pres1 and the inputs keep their last
-        // values.
+        // Only pressing is reset on scene start; pressingRight, pressingLeft and the inputs keep
+        // their last values.
         pressing = false;
     }
 
@@ -49,23 +49,23 @@ public class ButtonScriptes : MonoBehaviour
      }
     public void OnPointerLeft()
     {
-        pres1 = true;
-        input1 = -0.5f;
+        pressingLeft = true;
+        turnInput = -0.5f;
         
     }
     public void OnPointerRight()
     {
-        pres = true;
-        input1 = 0.5f;
+        pressingRight = true;
+        turnInput = 0.5f;
     }
   
     /// <summary>
-    /// Clears both steer flags but leaves input1 at its last value of -0.5 or 0.5.
+    /// Clears both steer flags but leaves turnInput at its last value of -0.5 or 0.5.
     /// </summary>
     public void OnPointerLeftright()
     {
-        pres = false;
-        pres1 = false;
+        pressingRight = false;
+        pressingLeft = false;
 
     }
 

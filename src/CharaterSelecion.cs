@@ -119,10 +119,10 @@ public class CharaterSelecion : MonoBehaviour
         print("psdfsd");
             // Hides the message after one second. Invoke runs in scaled time, and Start sets
             // timeScale to 1 so it fires.
-            Invoke("desot", 1f);
+            Invoke("HideMessage", 1f);
     }
 
-    void desot()
+    void HideMessage()
     {
         print("somthing");
         Message.SetActive(false);

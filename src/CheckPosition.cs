@@ -17,22 +17,22 @@ public class CheckPosition : MonoBehaviour
     string name2;
     string name3;
     public static CheckPosition instance;
-    int x;
+    int baseSpeed;
     void Start()
     {
         instance = this;
         // Base rival speed by level: 0-2 gives 10, 3-5 gives 20, 6 and up gives 25.
         if (PlayerPrefs.GetInt("LevelSelected") <= 2)
         {
-            x = 10;
+            baseSpeed = 10;
         }
         else if(PlayerPrefs.GetInt("LevelSelected") <= 5)
         {
-            x = 20;
+            baseSpeed = 20;
         }
         else
         {
-            x = 25;
+            baseSpeed = 25;
         }
         name1 = "Raptor";
         name2 = "Dilo";
@@ -43,9 +43,9 @@ public class CheckPosition : MonoBehaviour
         Invoke("SpeedChange", 5);
         // After one second slot 0 is replaced with the camera's target. Until then the ranking
         // uses the inspector value.
-        Invoke("plaepos", 1);
+        Invoke("FindPlayer", 1);
     }
-    void plaepos()
+    void FindPlayer()
     {
         players[0] = GameObject.FindGameObjectWithTag("MainCamera").gameObject.GetComponent<CmControl>().target.gameObject;
     }
@@ -101,9 +101,9 @@ public class CheckPosition : MonoBehaviour
                         positioning[i].color = Color.white;
                     }
                    
-                    float tempName = position[i];
+                    float tempPosition = position[i];
                     position[i] = position[j];
-                    position[j] = tempName;
+                    position[j] = tempPosition;
                 }
 
             }
@@ -118,34 +118,34 @@ public class CheckPosition : MonoBehaviour
         // A rival is skipped while OBstacle has it flagged.
         if (!OBstacle.enemy1)
         {
-            // The leader gets x+10, second place x+20, everyone else x+30. At level 4 that is 30,
-            // 40, 50.
+            // The leader gets baseSpeed+10, second place baseSpeed+20, everyone else baseSpeed+30.
+            // At level 4 that is 30, 40, 50.
             if (positioning[0].text == name1)
             {
-                players[1].GetComponent<MoveForward>().speed = x+10;
+                players[1].GetComponent<MoveForward>().speed = baseSpeed+10;
             }
             else if (positioning[1].text == name1)
             {
-                players[1].GetComponent<MoveForward>().speed = x+20;
+                players[1].GetComponent<MoveForward>().speed = baseSpeed+20;
             }
             else
             {
-                players[1].GetComponent<MoveForward>().speed = x +30;
+                players[1].GetComponent<MoveForward>().speed = baseSpeed +30;
             }
         }
         if (!OBstacle.enemy2)
         {
             if (positioning[0].text == name2)
             {
-                players[2].GetComponent<MoveForward>().speed = x +10;
+                players[2].GetComponent<MoveForward>().speed = baseSpeed +10;
             }
             else if (positioning[1].text == name2)
             {
-                players[2].GetComponent<MoveForward>().speed =x +20;
+                players[2].GetComponent<MoveForward>().speed =baseSpeed +20;
             }
             else
             {
-                players[2].GetComponent<MoveForward>().speed = x+30;
+                players[2].GetComponent<MoveForward>().speed = baseSpeed+30;
             }
         }
 
@@ -153,15 +153,15 @@ public class CheckPosition : MonoBehaviour
         {
             if (positioning[0].text == name3)
             {
-                players[3].GetComponent<MoveForward>().speed = x+10;
+                players[3].GetComponent<MoveForward>().speed = baseSpeed+10;
             }
             else if (positioning[1].text == name3)
             {
-                players[3].GetComponent<MoveForward>().speed = x+20;
+                players[3].GetComponent<MoveForward>().speed = baseSpeed+20;
             }
             else
             {
-                players[3].GetComponent<MoveForward>().speed = x+30;
+                players[3].GetComponent<MoveForward>().speed = baseSpeed+30;
             }
         }
         Invoke("SpeedChange", 5);

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class CmControl : MonoBehaviour
 {
-    public Transform target;//palyer
+    public Transform target; // player
     public Vector3 offset;
     public float smoothspeed = 0.125f;
     public float rotationDamping = 3.0f;
@@ -10,10 +10,10 @@ public class CmControl : MonoBehaviour
 
     void FixedUpdate()
     {
-        Vector3 desiredPostion = target.position + offset;
+        Vector3 desiredPosition = target.position + offset;
         // Moves a fixed fraction per physics step. At 0.125, each FixedUpdate closes 12.5% of the
         // remaining gap, easing in without ever landing exactly.
-        Vector3 smoothpostion =Vector3.Lerp(transform.position,desiredPostion,smoothspeed);
+        Vector3 smoothpostion =Vector3.Lerp(transform.position,desiredPosition,smoothspeed);
         transform.position=smoothpostion;
         transform.rotation = target.rotation;
         transform.LookAt(target);

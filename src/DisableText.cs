@@ -16,9 +16,9 @@ public class DisableText : MonoBehaviour
     void OnEnable()
     {
         print("enabled");
-        Invoke("DisbalTex", time);
+        Invoke("Hide", time);
     }
-    void DisbalTex()
+    void Hide()
     {
         gameObject.SetActive(false);
     }

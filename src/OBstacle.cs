@@ -8,7 +8,7 @@ using UnityEngine;
 public class OBstacle : MonoBehaviour
 {
     List<Animator> anim;
-    GameObject[] enm;
+    GameObject[] enemies;
     GameObject obj;
     public static bool enemy1, enemy2, enemy3;
     void Start()
@@ -18,15 +18,15 @@ public class OBstacle : MonoBehaviour
         enemy2 = false;
         enemy3 = false;
        anim = new List<Animator>();
-        // enm[0..2] are matched to enemy1..3 by name, so at least three tagged objects must exist.
-        enm = GameObject.FindGameObjectsWithTag("obstacle");
+        // enemies[0..2] are matched to enemy1..3 by name, so at least three tagged objects must exist.
+        enemies = GameObject.FindGameObjectsWithTag("obstacle");
 
-        foreach (GameObject go in enm)
+        foreach (GameObject go in enemies)
         {
             int i = 0;
             if(go!=null)
             { 
-                anim.Add(enm[i].GetComponent<Animator>());
+                anim.Add(enemies[i].GetComponent<Animator>());
             }
             i++;
         }
@@ -37,15 +37,15 @@ public class OBstacle : MonoBehaviour
     {
         if (other.gameObject.tag == "obstacle")
         {
-            if (other.gameObject.name == enm[0].gameObject.name)
+            if (other.gameObject.name == enemies[0].gameObject.name)
             {
                 enemy1 = true;
             }
-        if (other.gameObject.name == enm[1].gameObject.name)
+        if (other.gameObject.name == enemies[1].gameObject.name)
             {
                 enemy2 = true;
             }
-        if (other.gameObject.name == enm[2].gameObject.name)
+        if (other.gameObject.name == enemies[2].gameObject.name)
             {
                 enemy3 = true;
             }
@@ -88,17 +88,17 @@ public class OBstacle : MonoBehaviour
         // CheckPosition.
         if(enemy1)
         {
-            obj = enm[0];
+            obj = enemies[0];
             enemy1 = false; 
         }
         else if(enemy2)
         {
-            obj = enm[1];
+            obj = enemies[1];
             enemy2 = false;
         }
         else if(enemy3)
         {
-            obj = enm[2];
+            obj = enemies[2];
             enemy3 = false;
         }
         // "Run" 2 is the jump value, next to 1 from Enemycontroller and 0 from ResetValueRun.

@@ -28,7 +28,7 @@ public class PLayerSelection : MonoBehaviour
         {
             charaterlist[index].SetActive(true);
         }
-        LevelOPen();
+        ShowMission();
     }
 
     private void Update()
@@ -39,20 +39,20 @@ public class PLayerSelection : MonoBehaviour
             nextbtn.SetActive(false);
         }
     }
-    private void LevelOPen()
+    private void ShowMission()
     {
-       int MZ= PlayerPrefs.GetInt("LevelSelected");
+       int level = PlayerPrefs.GetInt("LevelSelected");
         for (int i = 0; i < MissionsP.Length; i++)
         {
             MissionsP[i].SetActive(false);
         }
-        MissionsP[MZ].SetActive(true);
+        MissionsP[level].SetActive(true);
     }
 
     public void NextLevel()
     {
-        int MZ = PlayerPrefs.GetInt("LevelSelected");
-        MZ = MZ + 1;
-        PlayerPrefs.SetInt("LevelSelected", MZ);
+        int level = PlayerPrefs.GetInt("LevelSelected");
+        level = level + 1;
+        PlayerPrefs.SetInt("LevelSelected", level);
     }
 }

@@ -165,15 +165,15 @@ public class RigidbodyMOv : MonoBehaviour
 
         // Pulls turn input back toward zero from either side. Near zero it can jitter by one
         // frame's deltaTime, which stays under inputDelay.
-        if (ButtonScriptes.input1 < 0)
+        if (ButtonScriptes.turnInput < 0)
         {
-            ButtonScriptes.input1 += Time.deltaTime;
+            ButtonScriptes.turnInput += Time.deltaTime;
         }
-        if (ButtonScriptes.input1 >= 0)
+        if (ButtonScriptes.turnInput >= 0)
         {
-            ButtonScriptes.input1 -= Time.deltaTime;
+            ButtonScriptes.turnInput -= Time.deltaTime;
         }
-        turnInput = ButtonScriptes.input1;
+        turnInput = ButtonScriptes.turnInput;
         jumpinput = Input.GetAxisRaw(inputsetting.JUMP_AxIS);
     }
     Vector3 velocity = Vector3.zero;

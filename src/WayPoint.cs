@@ -58,9 +58,9 @@ public class WayPoint : MonoBehaviour
 
             Gizmos.color = Color.red;
             // Draws consecutive links only. No line closes from the last point back to the first.
-            for (int I = 0; I < waypoints.Count - 1; I++)
+            for (int i = 0; i < waypoints.Count - 1; i++)
             {
-                Gizmos.DrawLine(waypoints[I].position, waypoints[I+1].position);
+                Gizmos.DrawLine(waypoints[i].position, waypoints[i+1].position);
             }
         }
     }
