@@ -13,8 +13,7 @@ public class CmControl : MonoBehaviour
         Vector3 desiredPosition = target.position + offset;
         // Moves a fixed fraction per physics step. At 0.125, each FixedUpdate closes 12.5% of the
         // remaining gap, easing in without ever landing exactly.
-        Vector3 smoothpostion =Vector3.Lerp(transform.position,desiredPosition,smoothspeed);
-        transform.position=smoothpostion;
+        transform.position = Vector3.Lerp(transform.position, desiredPosition, smoothspeed);
         transform.rotation = target.rotation;
         transform.LookAt(target);
     }

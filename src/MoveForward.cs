@@ -45,7 +45,7 @@ public class MoveForward : MonoBehaviour
 
             // Flattened so rivals only turn around Y.
             targetDirection.y = 0;
-            transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.LookRotation(targetDirection), (Time.deltaTime) * rotationSpeed);
+            transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.LookRotation(targetDirection), Time.deltaTime * rotationSpeed);
             transform.position = Vector3.MoveTowards(transform.position, target[i].position, step);
         }
     }

@@ -53,7 +53,6 @@ public class OBstacle : MonoBehaviour
             
             if (obj.gameObject.GetComponent<Animator>() != null)
             {
-                obj = other.gameObject;
                 // Slower rivals wait longer: up to 10 waits 7 s, up to 20 waits 2.7 s, up to 30
                 // waits 1.2 s, up to 40 waits 0.5 s, faster is almost immediate.
                 if (other.gameObject.GetComponent<MoveForward>().speed <= 10)

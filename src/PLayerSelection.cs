@@ -51,8 +51,6 @@ public class PLayerSelection : MonoBehaviour
 
     public void NextLevel()
     {
-        int level = PlayerPrefs.GetInt("LevelSelected");
-        level = level + 1;
-        PlayerPrefs.SetInt("LevelSelected", level);
+        PlayerPrefs.SetInt("LevelSelected", PlayerPrefs.GetInt("LevelSelected") + 1);
     }
 }

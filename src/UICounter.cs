@@ -21,13 +21,13 @@ public class UICounter : MonoBehaviour
     }
     void Update()
     {
-        countdown.text = ("" + Timeleft);
+        countdown.text = "" + Timeleft;
         if (Timeleft <= 0)
         {
 
             StopCoroutine("LoseTime");
 
-            countdown.text = ("Go");
+            countdown.text = "Go";
         }
 
     }

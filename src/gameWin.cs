@@ -82,13 +82,7 @@ public class gameWin : MonoBehaviour
         // JobDone 4.
         if (PlayerPrefs.GetInt("LevelSelected") == PlayerPrefs.GetInt("JobDone") && PlayerPrefs.GetInt("JobDone") < 9)
         {
-            int i = PlayerPrefs.GetInt("JobDone");
-           
-               
-                i++;
-             
-            
-           PlayerPrefs.SetInt("JobDone", i);
+            PlayerPrefs.SetInt("JobDone", PlayerPrefs.GetInt("JobDone") + 1);
             print("JOB DONE :" + PlayerPrefs.GetInt("JobDone"));
         }
     }   
